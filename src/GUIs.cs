@@ -2341,7 +2341,7 @@ public class GUIs : MonoBehaviour
 		
 		markerChecktHolder.localScale = new Vector3(1f*gScale, 1f*gScale, 1f);
 		markerChecktHolder.scaleTo (0.01f, new Vector3(0.1f * gScale, 0.1f * gScale,1f), Easing.Linear.easeOut);
-		string levelComplettedInfoTxt = LanguageManager.Instance.roomsNames[lang]+"\n          "+LanguageManager.Instance.challenge[lang]+": "+(actualLevelIndex+1);
+		string levelComplettedInfoTxt = LanguageManager.Instance.roomsNames[actualRoomIndex]+"\n          "+LanguageManager.Instance.challenge[lang]+": "+(actualLevelIndex+1);
 		UnityEngine.Debug.Log(color);
 		Color levelCompletedInfoColor = new Color(0.75f, 0.75f, 0.75f);
 		roomLevelInfoTxt = levelComplettedFont.addTextInstance(levelComplettedInfoTxt, 0, 0, levelComplettedFontSize / 1.5f, layers[4],levelCompletedInfoColor, UITextAlignMode.Center, UITextVerticalAlignMode.Middle);
@@ -2575,7 +2575,8 @@ public class GUIs : MonoBehaviour
 		StartCoroutine (LevelSelect (false));
 		StartCoroutine (GameHUD (false));
 		StartCoroutine (MainMenu(true));
-
+		yield return new WaitForSeconds(1f);
+		GiveFiveAutoShow();
 	}
 	private IEnumerator waitTest()
 	{
@@ -3062,15 +3063,6 @@ public class GUIs : MonoBehaviour
 						shareTwitter.hidden = true;
 						shareFacebook.hidden = true;
 						levelComplettedFadingBckg.hidden = true;
-						if(actualLevelIndex == (levelsInRoom - 1))
-						{
-							actualRoom ++;
-							actualLevelIndex = 0;
-						}
-						else
-						{
-							actualLevelIndex ++;
-						}
 						foreach(UIStateSprite star in complettedStars)
 						{
 							star.hidden = true;

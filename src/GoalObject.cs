@@ -21,10 +21,10 @@ public class GoalObject : MonoBehaviour {
 		if (other.collider.gameObject.name == "TrampolineTop") {
 			float v = springBounciness;
 			if (useVelocityForBounciness) {
-				v = (rb.velocity.y*springBounciness);
+				v = (Mathf.Abs(rb.velocity.y)*springBounciness);
 			}
 			// Impulse stays between half and full springBounciness; with 10 and velocity.y -3, v
-			// is -30 and clamps to 5.
+			// is 30 and clamps to 10.
 			rb.AddForce(other.collider.transform.up*Mathf.Clamp(v,springBounciness/2,springBounciness), ForceMode.Impulse);
 		}
 	}
