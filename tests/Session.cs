@@ -35,6 +35,11 @@ public sealed class Session : IDisposable
 		Assert.Empty(Engine.errors);
 		return said;
 	}
+	/// <summary>From the main menu, plays the index-th unlocked level of the level select.</summary>
+	public string Play(int index = 0)
+	{
+		return Do("wait 2", "tap mainMenuButtonPlay.png", "wait 1", "tap levelSelectUnlocked.png " + index, "wait 4");
+	}
 	/// <summary>Ends this run as the program does and starts it again on the same folder.</summary>
 	public void Restart()
 	{
