@@ -18,10 +18,20 @@ namespace Services
 			File.WriteAllBytes(PathOf(name), data);
 			done(true);
 		}
-		/// <summary>An empty array where nothing was saved under that name.</summary>
+		/// <summary>An empty array where nothing was saved under that name or it can't be read.</summary>
 		public static void Load(string name, Action<bool, byte[]> done)
 		{
-			done(true, File.Exists(PathOf(name)) ? File.ReadAllBytes(PathOf(name)) : new byte[0]);
+			byte[] data;
+			try
+			{
+				data = File.Exists(PathOf(name)) ? File.ReadAllBytes(PathOf(name)) : new byte[0];
+			}
+			catch(IOException)
+			{
+				done(false, new byte[0]);
+				return;
+			}
+			done(true, data);
 		}
 	}
 }

@@ -137,7 +137,6 @@ public class UISprite : UIObject
 {
 	internal string[] images;
 	internal int imageIndex;
-	internal bool centered;
 
 	internal UISprite(UIToolkit manager, string[] images) : base(manager)
 	{
@@ -149,10 +148,9 @@ public class UISprite : UIObject
 		this.width = width;
 		this.height = height;
 	}
-	/// <summary>Anchors the sprite at its centre.</summary>
+	/// <summary>Anchors the sprite at its centre: nothing is drawn, so nothing changes.</summary>
 	public void centerize()
 	{
-		centered = true;
 	}
 }
 
@@ -174,17 +172,13 @@ public class UIButton : UISprite
 {
 	public bool disabled;
 	public UIEdgeOffsets highlightedTouchOffsets;
-	internal string[] highlightedImages;
 	public event Action<UIButton> onTouchDown;
 	public event Action<UIButton> onTouchUpInside;
 
-	internal UIButton(UIToolkit manager, string[] images, string[] highlightedImages) : base(manager, images)
-	{
-		this.highlightedImages = highlightedImages;
-	}
+	internal UIButton(UIToolkit manager, string[] images) : base(manager, images) { }
 	public static UIButton create(UIToolkit manager, string filename, string highlightedFilename, int xPos, int yPos, int depth)
 	{
-		return new UIButton(manager, new string[] { filename }, new string[] { highlightedFilename });
+		return new UIButton(manager, new string[] { filename });
 	}
 	/// <summary>A touch: down, then up inside.</summary>
 	internal void Touch()
@@ -198,11 +192,11 @@ public class UIButton : UISprite
 
 public class UIStateButton : UIButton
 {
-	internal UIStateButton(UIToolkit manager, string[] images, string[] highlightedImages) : base(manager, images, highlightedImages) { }
+	internal UIStateButton(UIToolkit manager, string[] images) : base(manager, images) { }
 	public int state { get { return imageIndex; } set { imageIndex = value; } }
 	public static UIStateButton create(UIToolkit manager, string[] filenames, string[] highlightedFilenames, int xPos, int yPos, int depth)
 	{
-		return new UIStateButton(manager, filenames, highlightedFilenames);
+		return new UIStateButton(manager, filenames);
 	}
 	internal override void NextState()
 	{
