@@ -32,11 +32,14 @@ public static class Program
 		return 0;
 	}
 
+	/// <summary>
+	/// Starts the game and lets it run for a second, so that the main menu has come up
+	/// </summary>
 	public static void Start(string dataPath)
 	{
 		Console.WriteLine("data folder " + dataPath);
 		Scenes.Start(dataPath);
-		Engine.Frame(FrameLength);
+		Engine.Run(1f, FrameLength);
 	}
 
 	/// <summary>
