@@ -49,9 +49,8 @@ public static class Program
 	{
 		string[] words = line.Split(new char[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 		if(words.Length == 0) return "";
-		float number;
+		float number = 0f;
 		bool hasNumber = words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out number);
-		number = hasNumber ? float.Parse(words[1], CultureInfo.InvariantCulture) : 0f;
 		switch(words[0])
 		{
 			case "tap":

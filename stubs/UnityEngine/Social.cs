@@ -22,6 +22,7 @@ namespace UnityEngine
 			public void SignOut()
 			{
 				authenticated = false;
+				Console.WriteLine("Social: signed out");
 			}
 		}
 
