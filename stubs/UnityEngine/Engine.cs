@@ -282,15 +282,6 @@ namespace UnityEngine
 		{
 			Values[key] = value.ToString();
 		}
-		public static string GetString(string key, string defaultValue = "")
-		{
-			string value;
-			return Values.TryGetValue(key, out value) ? value : defaultValue;
-		}
-		public static void SetString(string key, string value)
-		{
-			Values[key] = value;
-		}
 		public static void Save()
 		{
 			List<string> lines = new List<string>();
