@@ -33,13 +33,14 @@ public static class Program
 	}
 
 	/// <summary>
-	/// Starts the game and lets it run for a second, so that the main menu has come up
+	/// Starts the game and lets it run for a second and a half, so that the main menu has come up
+	/// and a second session's rate window (a second after the menu) has opened
 	/// </summary>
 	public static void Start(string dataPath)
 	{
 		Console.WriteLine("data folder " + dataPath);
 		Scenes.Start(dataPath);
-		Engine.Run(1f, FrameLength);
+		Engine.Run(1.5f, FrameLength);
 	}
 
 	/// <summary>

@@ -21,6 +21,19 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void ALevelOfTheNextRoomPlaysWhenItsVideoUnlocksIt()
+	{
+		using(Session game = new Session())
+		{
+			game.Do("wait 2", "tap mainMenuButtonPlay.png", "wait 1", "tap nextRoom.png", "wait 1", "tap unlockLevel.png 0", "wait 1");
+			Assert.False(game.Saved[1].isLocked[0]);
+			Assert.True(game.Saved[0].isLocked[1]);
+			game.Do("tap levelSelectUnlocked.png 0", "wait 4");
+			Assert.Contains("scene Level15 | gui inGame", game.Screen);
+		}
+	}
+
+	[Fact]
 	public void TrampolineImpulseFollowsTheFallingSpeedBetweenHalfAndFull()
 	{
 		using(Session game = new Session())

@@ -33,10 +33,15 @@ public class MenuTests
 			Assert.Contains("text \"Room 1\"", screen);
 			Assert.Contains("text \"0\"", screen);
 			Assert.Contains("button levelSelectUnlocked.png\n", screen.Replace("\r", ""));
-			Assert.Contains("button levelSelectUnlocked.png (disabled) x39", screen);
-			Assert.Contains("button unlockLevel.png x39", screen);
+			Assert.Contains("button levelSelectUnlocked.png (disabled) x9", screen);
+			Assert.Contains("button unlockLevel.png x9", screen);
+			Assert.DoesNotContain("Room 2", screen);
 			game.Do("tap nextRoom.png", "wait 1");
-			Assert.Contains("sprite roomsCounter0.png x3\nsprite roomsCounter1.png", game.Screen.Replace("\r", ""));
+			screen = game.Screen.Replace("\r", "");
+			Assert.Contains("sprite roomsCounter0.png x3\nsprite roomsCounter1.png", screen);
+			Assert.Contains("text \"Room 2\"", screen);
+			Assert.DoesNotContain("Room 1", screen);
+			Assert.Contains("button levelSelectUnlocked.png (disabled) x10", screen);
 			game.Do("tap previousRoom.png", "wait 1");
 			Assert.Contains("sprite roomsCounter1.png\nsprite roomsCounter0.png x3", game.Screen.Replace("\r", ""));
 			Assert.Contains("gui mainMenu", game.Do("key escape", "wait 1"));
@@ -104,6 +109,7 @@ public class MenuTests
 		{
 			Assert.Contains("gui mainMenu", game.Do("wait 2"));
 			game.Restart();
+			Assert.StartsWith("no shown, enabled button", game.Do("tap mainMenuButtonPlay.png"));
 			Assert.Contains("gui giveFive", game.Do("wait 2"));
 			game.Restart();
 			Assert.Contains("gui mainMenu", game.Do("wait 2"));

@@ -15,7 +15,7 @@ public class UIToolkit : MonoBehaviour
 	{
 		return new UISprite(this, new string[] { filename });
 	}
-	/// <summary>For the host: the UI objects of live, active atlases whose own hidden flag is off, in the order made.</summary>
+	/// <summary>For the host: the UI objects of live, active atlases whose own hidden flag is off and that lie at least partly on the screen, in the order made.</summary>
 	public static List<UIObject> Shown()
 	{
 		List<UIObject> shown = new List<UIObject>();
@@ -25,7 +25,7 @@ public class UIToolkit : MonoBehaviour
 			if (!toolkit || !go.activeInHierarchy) continue;
 			foreach (UIObject obj in toolkit.objects)
 			{
-				if (!obj.hidden) shown.Add(obj);
+				if (!obj.hidden && obj.onScreen) shown.Add(obj);
 			}
 		}
 		return shown;
@@ -82,13 +82,23 @@ public class UIObject
 		manager.objects.Remove(this);
 	}
 
+	// A position is relative to the parent (or the screen's top left), so a child moves with its parent.
+	internal Vector3 worldPosition { get { return parentUIObject != null ? parentUIObject.worldPosition + position : position; } }
+	internal bool onScreen
+	{
+		get
+		{
+			Vector3 world = worldPosition;
+			return world.x < Screen.width && world.x + width > 0f && -world.y < Screen.height && -world.y + height > 0f;
+		}
+	}
+
 	// Positions are percentages of the parent's size (or the screen's); y grows downwards as negative.
 	float parentWidth { get { return parentUIObject != null ? parentUIObject.width : Screen.width; } }
 	float parentHeight { get { return parentUIObject != null ? parentUIObject.height : Screen.height; } }
 	void place(float fromLeft, float fromTop)
 	{
-		Vector3 origin = parentUIObject != null ? parentUIObject.position : new Vector3(0f, 0f, 0f);
-		position = new Vector3(origin.x + fromLeft, origin.y - fromTop, position.z);
+		position = new Vector3(fromLeft, -fromTop, position.z);
 	}
 	public void positionFromTopLeft(float top, float left) { place(left * parentWidth, top * parentHeight); }
 	public void positionFromTopRight(float top, float right) { place(parentWidth - width - right * parentWidth, top * parentHeight); }
