@@ -715,6 +715,7 @@ public class GUIs : MonoBehaviour
 	public void CreateDataForSave(int collectedStars)
 	{
 		int level = actualLevelIndex;
+		int room = actualRoomIndex;
 		if(levelsRoom[actualRoomIndex].stars[level] < collectedStars)
 		{
 			int increment = collectedStars - levelsRoom[actualRoomIndex].stars[level];
@@ -727,7 +728,7 @@ public class GUIs : MonoBehaviour
 			}
 			if(actualLevelIndex == (levelsInRoom - 1) && actualRoomIndex < allRooms - 1)
 			{
-				actualRoomIndex++;
+				room++;
 				level = 0;
 			}
 			else
@@ -736,7 +737,7 @@ public class GUIs : MonoBehaviour
 			}
 			if(level < levelsInRoom)
 			{
-				levelsRoom[actualRoomIndex].isLocked[level] = false;
+				levelsRoom[room].isLocked[level] = false;
 			}
 			//Next Level
 			
@@ -2609,7 +2610,7 @@ public class GUIs : MonoBehaviour
 		else{
 			exitToMainMenu.hidden = false;
 			restartLevel.hidden = false;
-			nextLevel.hidden = false;
+			nextLevel.hidden = actualRoomIndex == allRooms - 1 && actualLevelIndex == levelsInRoom - 1;
 			shareTwitter.hidden = false;
 			shareFacebook.hidden = false;
 			levelCompleted2Txt.hidden = true;
@@ -2958,7 +2959,7 @@ public class GUIs : MonoBehaviour
 			restartLevel.hidden = false;
 			shareTwitter.hidden = false;
 			shareFacebook.hidden = false;
-			if(collectedStars> 0)
+			if(collectedStars> 0 && (actualRoomIndex < allRooms - 1 || actualLevelIndex < levelsInRoom - 1))
 			{
 				nextLevel.hidden = false;
 			}

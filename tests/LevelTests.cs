@@ -129,6 +129,38 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void ARestartedLastLevelOfARoomKeepsItsOwnStarsAndOnlyTheNextRoomOpens()
+	{
+		using(Session game = new Session(Session.SaveWith(10)))
+		{
+			game.Play(9);
+			game.Do("star 0", "goal", "wait 3", "tap levelComplettedRestart.png", "wait 3");
+			game.Do("star 0", "star 1", "star 2", "goal", "wait 3");
+			Assert.Equal(3, game.Saved[0].collectedStars[9]);
+			Assert.Equal(0, game.Saved[1].collectedStars[9]);
+			Assert.False(game.Saved[1].isLocked[0]);
+			Assert.True(game.Saved[2].isLocked[0]);
+		}
+	}
+
+	[Fact]
+	public void TheLastLevelOffersNoNextLevelAlsoAfterASharing()
+	{
+		using(Session game = new Session())
+		{
+			game.Do("wait 2", "tap mainMenuButtonPlay.png", "wait 1", "tap nextRoom.png", "wait 1", "tap nextRoom.png", "wait 1", "tap nextRoom.png", "wait 1");
+			game.Do("tap unlockLevel.png 9", "wait 1", "tap levelSelectUnlocked.png 0", "wait 4", "star 0", "goal", "wait 3");
+			Assert.Contains("scene Level44 | gui levelSuccess", game.Screen);
+			Assert.DoesNotContain("levelComplettedNextLevel.png", game.Screen);
+			game.Do("tap shareTwitter.png", "wait 1");
+			string screen = game.Screen;
+			Assert.DoesNotContain("levelComplettedNextLevel.png", screen);
+			Assert.Contains("button levelComplettedMainMenu.png", screen);
+			Assert.Contains("button levelComplettedRestart.png", screen);
+		}
+	}
+
+	[Fact]
 	public void PauseMenuResumesRestartsTurnsSoundOffAndLeaves()
 	{
 		using(Session game = new Session())
