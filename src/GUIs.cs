@@ -2596,6 +2596,13 @@ public class GUIs : MonoBehaviour
 			StartCoroutine(PrepareToGetScreen(false));
 		}
 	}
+	/// <summary>
+	/// The last level of the last room: no next level follows it
+	/// </summary>
+	private bool IsLastLevel()
+	{
+		return actualRoomIndex == allRooms - 1 && actualLevelIndex == levelsInRoom - 1;
+	}
 	private IEnumerator PrepareToGetScreen(bool prepare)
 	{
 		if(prepare){
@@ -2610,7 +2617,7 @@ public class GUIs : MonoBehaviour
 		else{
 			exitToMainMenu.hidden = false;
 			restartLevel.hidden = false;
-			nextLevel.hidden = actualRoomIndex == allRooms - 1 && actualLevelIndex == levelsInRoom - 1;
+			nextLevel.hidden = IsLastLevel();
 			shareTwitter.hidden = false;
 			shareFacebook.hidden = false;
 			levelCompleted2Txt.hidden = true;
@@ -2959,7 +2966,7 @@ public class GUIs : MonoBehaviour
 			restartLevel.hidden = false;
 			shareTwitter.hidden = false;
 			shareFacebook.hidden = false;
-			if(collectedStars> 0 && (actualRoomIndex < allRooms - 1 || actualLevelIndex < levelsInRoom - 1))
+			if(collectedStars> 0 && !IsLastLevel())
 			{
 				nextLevel.hidden = false;
 			}
