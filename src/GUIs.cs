@@ -151,6 +151,7 @@ public class GUIs : MonoBehaviour
 	public AudioClip musicSound;
 	public AudioClip completeStar;
 	public AudioClip buttons;
+	private float musicVolume;
 
 
 	public GameObject faceCamPrefab;
@@ -301,6 +302,7 @@ public class GUIs : MonoBehaviour
 	/// </summary>
 	void Start(){
 		setGlobalScale();
+		musicVolume = GetComponent<AudioSource>().volume;
 		hOffset = Screen.width/2;
 		wOffset = Screen.height/2;
 		//Data
@@ -646,8 +648,19 @@ public class GUIs : MonoBehaviour
 		{
 			BinaryFormatter bf = new BinaryFormatter();
 			FileStream file = File.Open(dataPath + getFilename(), FileMode.Open);
-			LevelSaveData[] load = (LevelSaveData[])bf.Deserialize(file);
-			file.Close();
+			LevelSaveData[] load;
+			try
+			{
+				load = (LevelSaveData[])bf.Deserialize(file);
+			}
+			catch(System.Runtime.Serialization.SerializationException)
+			{
+				return;
+			}
+			finally
+			{
+				file.Close();
+			}
 			
 			levelsData = new LevelSaveData[maxRooms];
 			for(int i = 0; i < allRooms; i++)
@@ -1742,7 +1755,7 @@ public class GUIs : MonoBehaviour
 				}  
 				playerTexture.wrapMode = TextureWrapMode.Clamp;
 				playerTexture.filterMode = FilterMode.Bilinear;
-				iconsprite = Sprite.Create(playerTexture, new Rect(0 ,0 , playerTexture.height, playerTexture.width), new Vector2(0.5f, 0.5f));
+				iconsprite = Sprite.Create(playerTexture, new Rect(0 ,0 , playerTexture.width, playerTexture.height), new Vector2(0.5f, 0.5f));
 				Vector3 iconPosition = UICamera.ScreenToWorldPoint(new Vector3(Screen.width * 0.83f,Screen.height * 0.63f,9));
 				Vector3 iconMaskPosition = UICamera.ScreenToWorldPoint(new Vector3(Screen.width * 0.83f,Screen.height * 0.63f,8));
 				playerIconSprite.gameObject.transform.position = iconPosition;
@@ -2686,7 +2699,7 @@ public class GUIs : MonoBehaviour
 			{
 				if(levelsRoom[x].isLocked[i] == true)
 				{
-					Vector2 to = new Vector3(0f, 0f, 35f);
+					Vector3 to = new Vector3(0f, 0f, 35f);
 					UIAnimation ani = levelsRoom[x].videoAds[i].eulerAnglesTo(0.2f, to, Easing.Bounce.easeInOut);
 					ani.autoreverse = true;
 					yield return new WaitForSeconds(0.1f);
@@ -3194,6 +3207,7 @@ public class GUIs : MonoBehaviour
             }
 			OnlineServices.Instance.HideAdmobBanner();
 			GetComponent<AudioSource>().clip = musicSound;
+			GetComponent<AudioSource>().volume = musicVolume;
 			GetComponent<AudioSource>().loop = true;
 			if(!GetComponent<AudioSource>().isPlaying && UnityEngine.PlayerPrefs.GetInt("sound") == 0) {
 				GetComponent<AudioSource>().Play();
@@ -3503,9 +3517,9 @@ public class GUIs : MonoBehaviour
 	void setGlobalScale() {
 		float minSide;
 		if(Screen.width>Screen.height) {
-			minSide = Screen.width/Screen.height;
+			minSide = (float)Screen.width/Screen.height;
 		}else{
-			minSide = Screen.height/Screen.width;
+			minSide = (float)Screen.height/Screen.width;
 		}
 		if(Screen.width > Screen.height) {
 			if(UIp.isHD) {

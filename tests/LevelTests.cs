@@ -90,6 +90,7 @@ public class LevelTests
 			game.Play();
 			game.Do("star 0", "goal", "wait 3", "tap levelComplettedNextLevel.png", "wait 4");
 			Assert.Contains("scene Level6 | gui inGame", game.Screen);
+			Assert.Equal(1f, game.Gui.GetComponent<AudioSource>().volume);
 			game.Do("goal", "wait 3", "tap levelComplettedMainMenu.png", "wait 2");
 			Assert.Contains("scene MainMenu", game.Screen);
 			Assert.Contains("button mainMenuButtonPlay.png", game.Screen);
