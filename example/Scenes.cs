@@ -33,7 +33,7 @@ public static class Scenes
 		root.tag = "GUIs";
 		GUIs gui = root.AddComponent<GUIs>();
 		root.AddComponent<AudioSource>();
-		root.AddComponent<UIp>();
+		root.AddComponent<UI>();
 		gui.spritesAtlas = Child(root, "spritesAtlas").AddComponent<UIToolkit>();
 		gui.txtAtlases = new UIToolkit[7];
 		for(int i = 0; i < gui.txtAtlases.Length; i++)

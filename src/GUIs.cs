@@ -349,7 +349,7 @@ public class GUIs : MonoBehaviour
 	private void WarningMessages()
 	{
 		warningBckg = spritesAtlas.addSprite ("blackDot.png", 0, 0, layers [4]);
-		warningBckg.setSize(Screen.width + 100, 90*UIp.scaleFactor);
+		warningBckg.setSize(Screen.width + 100, 90*UI.scaleFactor);
 		warningBckg.positionCenter();
 		warningBckg.localScale = new Vector3 (1f, 1f*gScale, 1f);
 		warningFont = new UIText(txtAtlases[lang], txtFonts[lang], txtFonts[lang]+".png");
@@ -506,7 +506,7 @@ public class GUIs : MonoBehaviour
 	{
 		//loadingBckg
 		loadingBckg = spritesAtlas.addSprite ("blackDot.png", 0, 0, layers [1]);
-		loadingBckg.setSize(Screen.width + 100, 90*UIp.scaleFactor);;
+		loadingBckg.setSize(Screen.width + 100, 90*UI.scaleFactor);;
 		loadingBckg.positionCenter();
 		loadingBckg.alphaTo (0.1f, 0.75f, Easing.Linear.easeIn);
 		loadingBckg.localScale = new Vector3 (1f, 1f*gScale, 1f);
@@ -1328,11 +1328,11 @@ public class GUIs : MonoBehaviour
 		giveFiveBckg.alphaTo (0.001f, 0.5f, Easing.Linear.easeIn);
 		giveFiveHolder = spritesAtlas.addSprite("blackDot.png", 0, 0, layers[0]);
 		giveFiveHolder.centerize();
-		giveFiveHolder.setSize(400*UIp.scaleFactor, 400*UIp.scaleFactor);
+		giveFiveHolder.setSize(400*UI.scaleFactor, 400*UI.scaleFactor);
 		giveFiveHolder.hidden = true;
 		giveFiveBckg2 = spritesAtlas.addSprite("levelCompletteBackground.png", 0, 0, layers[0]);
 		giveFiveBckg2.centerize();
-		giveFiveBckg2.setSize(250*UIp.scaleFactor, Screen.height + 100);
+		giveFiveBckg2.setSize(250*UI.scaleFactor, Screen.height + 100);
 		giveFiveBckg2.positionCenter();
 		giveFiveBckg2.localScale = new Vector3 (1f * gScale, 1f, 1f);
 		giveBckg = spritesAtlas.addSprite ("completted_bckg.png", 0, 0, layers[0]);
@@ -1855,7 +1855,7 @@ public class GUIs : MonoBehaviour
 		exitBckg.alphaTo (0.01f, 0.9f, Easing.Linear.easeInOut);
 		exitHolder =  spritesAtlas.addSprite("blackDot.png",0,0, layers[1]);
 		exitHolder.positionFromTop(0.65f);
-		exitHolder.setSize(300*UIp.scaleFactor, 50*UIp.scaleFactor);
+		exitHolder.setSize(300*UI.scaleFactor, 50*UI.scaleFactor);
 		exitHolder.hidden = true;
 		exitYes = UIButton.create(spritesAtlas, "yes.png","yes.png", 0,0, layers[2]);
 		exitYes.parentUIObject = exitHolder;
@@ -1942,7 +1942,7 @@ public class GUIs : MonoBehaviour
 		levelsHolder = spritesAtlas.addSprite("blackDot.png",0,0, layers[0]);
 		levelsHolder.centerize();
 		levelsHolder.positionCenter();
-		levelsHolder.setSize(620*UIp.scaleFactor, 280*UIp.scaleFactor);
+		levelsHolder.setSize(620*UI.scaleFactor, 280*UI.scaleFactor);
 		levelsHolder.localScale = new Vector3 (1f * gScale, 1f * gScale, 1f);
 		levelsHolder.hidden = true;
 		
@@ -1965,7 +1965,7 @@ public class GUIs : MonoBehaviour
 			levelsRoom[x].isLocked = new bool[levelsInRoom];
 			levelsRoom[x].stars = new int[levelsInRoom];
 			levelsRoom[x].levelHolder[x] = spritesAtlas.addSprite("blackDot.png", 0, 0, layers[0]);
-			levelsRoom[x].levelHolder[x].setSize(670*UIp.scaleFactor, 300*UIp.scaleFactor);
+			levelsRoom[x].levelHolder[x].setSize(670*UI.scaleFactor, 300*UI.scaleFactor);
 			levelsRoom[x].levelHolder[x].hidden = true;
 			levelsRoom[x].levelHolder[x].positionFromCenter(0f, x);
 			offset = 0f;
@@ -2042,7 +2042,7 @@ public class GUIs : MonoBehaviour
 		LevelsSelectButtonsConfig();
 		float f = (30 * allRooms);
 		roomsCounterHolder =spritesAtlas.addSprite("blackDot.png", 0, 0, layers[0]);
-		roomsCounterHolder.setSize(f*UIp.scaleFactor, 50*UIp.scaleFactor);
+		roomsCounterHolder.setSize(f*UI.scaleFactor, 50*UI.scaleFactor);
 		roomsCounterHolder.positionFromBottom(0.17f);
 		roomsCounterHolder.hidden = true;
 		roomsCounter = new UIStateSprite[allRooms];
@@ -2128,13 +2128,13 @@ public class GUIs : MonoBehaviour
 		levelComplettedFadingBckg.hidden = true;
 		levelCompletedBckg = spritesAtlas.addSprite("levelCompletteBackground.png",0,0, layers[1]);
 		levelCompletedBckg.centerize();
-		levelCompletedBckg.setSize(226*UIp.scaleFactor, 900*UIp.scaleFactor);
+		levelCompletedBckg.setSize(226*UI.scaleFactor, 900*UI.scaleFactor);
 		levelCompletedBckg.positionCenter();
 		levelCompletedBckg.hidden = true;
 		
 		markerChecktHolder = spritesAtlas.addSprite("blackDot.png",0,0,layers[2]);
 		markerChecktHolder.centerize();
-		markerChecktHolder.setSize(150*UIp.scaleFactor,150*UIp.scaleFactor);
+		markerChecktHolder.setSize(150*UI.scaleFactor,150*UI.scaleFactor);
 		markerChecktHolder.positionCenter();
 		markerChecktHolder.hidden = true;
 		markerCheckt = spritesAtlas.addSprite("completted_bckg.png",0,0,layers[2]);
@@ -2488,13 +2488,13 @@ public class GUIs : MonoBehaviour
 		pauseMenuFadingBckg.alphaTo(0.01f, 0f, Easing.Linear.easeInOut);
 		
 		pauseMenuHolder = spritesAtlas.addSprite("blackDot.png", 0, 0, layers[0]);
-		pauseMenuHolder.setSize(190*UIp.scaleFactor, Screen.height);
+		pauseMenuHolder.setSize(190*UI.scaleFactor, Screen.height);
 		pauseMenuHolder.positionFromLeft(0f);
 		pauseMenuHolder.hidden = true;
 		pauseManuBckg = spritesAtlas.addSprite("pause_background.png", 0, 0, layers[1]);
 		pauseManuBckg.centerize();
 		pauseManuBckg.parentUIObject = pauseMenuHolder;
-		pauseManuBckg.setSize(191*UIp.scaleFactor, 1000*UIp.scaleFactor);
+		pauseManuBckg.setSize(191*UI.scaleFactor, 1000*UI.scaleFactor);
 		pauseManuBckg.positionFromLeft(0f);
 		pauseManuBckg.localScale = new Vector3(1f*gScale, 1f*gScale, 1f);
 		
@@ -3512,7 +3512,7 @@ public class GUIs : MonoBehaviour
 		ani.autoreverse = true;
 	}
 	/// <summary>
-	/// Sets the global scale depending on toolkit capacity and UIp script
+	/// Sets the global scale depending on toolkit capacity and UI script
 	/// </summary>
 	void setGlobalScale() {
 		float minSide;
@@ -3522,19 +3522,19 @@ public class GUIs : MonoBehaviour
 			minSide = (float)Screen.height/Screen.width;
 		}
 		if(Screen.width > Screen.height) {
-			if(UIp.isHD) {
-				gScale = Screen.width/minSide/UIp.instance.maxWidthOrHeightForHD;
+			if(UI.isHD) {
+				gScale = Screen.width/minSide/UI.instance.maxWidthOrHeightForHD;
 			} else {
-				gScale = Screen.width/minSide/UIp.instance.maxWidthOrHeightForSD;
+				gScale = Screen.width/minSide/UI.instance.maxWidthOrHeightForSD;
 			}
 		}else{
-			if(UIp.isHD) {
-				gScale = Screen.height/minSide/UIp.instance.maxWidthOrHeightForHD;
+			if(UI.isHD) {
+				gScale = Screen.height/minSide/UI.instance.maxWidthOrHeightForHD;
 			} else {
-				gScale = Screen.height/minSide/UIp.instance.maxWidthOrHeightForSD;
+				gScale = Screen.height/minSide/UI.instance.maxWidthOrHeightForSD;
 			}
 		}
-		float scaleUI = UIp.scaleFactor;
+		float scaleUI = UI.scaleFactor;
 		gScale = Mathf.Round(gScale*10)/10;
 		UnityEngine.Debug.Log("GlobalScale "+gScale+ " scaleUI "+scaleUI);
 	}

@@ -47,9 +47,9 @@ public class UIToolkit : MonoBehaviour
 }
 
 /// <summary>The UI root.</summary>
-public class UIp : MonoBehaviour
+public class UI : MonoBehaviour
 {
-	public static UIp instance;
+	public static UI instance;
 	public static float scaleFactor = 1f;
 	public static bool isHD;
 	public int maxWidthOrHeightForHD = 1920;
