@@ -34,7 +34,7 @@ public class GUIs : MonoBehaviour
 	private bool escAction = false; 
 	float gScale = 1f;
 	private int hOffset;
-	private int wOffset;
+	private int vOffset;
 	
 	// GUIs
 	int[] layers = { 0, -2, -4, -6, -8, -9 }; //0- normal layer 1 - font layer
@@ -304,7 +304,7 @@ public class GUIs : MonoBehaviour
 		setGlobalScale();
 		musicVolume = GetComponent<AudioSource>().volume;
 		hOffset = Screen.width/2;
-		wOffset = Screen.height/2;
+		vOffset = Screen.height/2;
 		//Data
         dataPath = Application.persistentDataPath;
 		if (!File.Exists (dataPath + getFilename())) {
@@ -1665,9 +1665,8 @@ public class GUIs : MonoBehaviour
 		};
 		kr.hidden = true;
 		settings.localScale = new Vector3(1f * gScale, 1f * gScale, 1f);
-		string galaxyName = "gPlus.png";
 		
-		playServicesLogin = UIButton.create(spritesAtlas, galaxyName, galaxyName, 0, 0, layers[0]);
+		playServicesLogin = UIButton.create(spritesAtlas, "gPlus.png", "gPlus.png", 0, 0, layers[0]);
 		playServicesLogin.centerize();
 		playServicesLogin.positionFromTopLeft(0.2f, 0.025f);
 		playServicesLogin.highlightedTouchOffsets = new UIEdgeOffsets(30);
@@ -2040,21 +2039,21 @@ public class GUIs : MonoBehaviour
 		mainMenuBackground.color = new Color(mainMenuBackground.color.r, mainMenuBackground.color.g, mainMenuBackground.color.b, 0f);
 		
 		LevelsSelectButtonsConfig();
-		float f = (30 * allRooms);
+		float roomsCounterWidth = 30 * allRooms;
 		roomsCounterHolder =spritesAtlas.addSprite("blackDot.png", 0, 0, layers[0]);
-		roomsCounterHolder.setSize(f*UI.scaleFactor, 50*UI.scaleFactor);
+		roomsCounterHolder.setSize(roomsCounterWidth*UI.scaleFactor, 50*UI.scaleFactor);
 		roomsCounterHolder.positionFromBottom(0.17f);
 		roomsCounterHolder.hidden = true;
 		roomsCounter = new UIStateSprite[allRooms];
-		float fff = 0f;
-		float aa = 1f / allRooms;
+		float counterOffset = 0f;
+		float counterStep = 1f / allRooms;
 		for(int i = 0; i < allRooms; i++)
 		{
 			roomsCounter[i] = UIStateSprite.create(spritesAtlas,roomsCounterImages, 0, 0, layers[0]);
 			roomsCounter[i].parentUIObject = roomsCounterHolder;
-			roomsCounter[i].positionFromLeft(0f+fff);
+			roomsCounter[i].positionFromLeft(0f+counterOffset);
 			roomsCounter[i].hidden = true;
-			fff +=  aa;
+			counterOffset +=  counterStep;
 		}
 		roomsCounter[0].state = 1;
 		roomsCounterHolder.localScale = new Vector3(1f*gScale, 1f*gScale, 1f);
@@ -2459,7 +2458,7 @@ public class GUIs : MonoBehaviour
 		restartLevel.disabled = true;
 		nextLevel.disabled = true;
 		
-		levelCompletedBckg.positionTo (0.01f, new Vector3(levelCompletedBckg.position.x, levelCompletedBckg.position.y - wOffset, levelCompletedBckg.position.z), Easing.Bounce.easeOut);
+		levelCompletedBckg.positionTo (0.01f, new Vector3(levelCompletedBckg.position.x, levelCompletedBckg.position.y - vOffset, levelCompletedBckg.position.z), Easing.Bounce.easeOut);
 		
 		//Pauza
 		pause = UIButton.create(spritesAtlas, "pause.png","pause.png", 0, 0, layers[0]);
@@ -2998,7 +2997,7 @@ public class GUIs : MonoBehaviour
 				levelCompletedTxt.hidden = false;
 			}
 			yield return new WaitForSeconds(1f);
-			buttons[0] = levelCompletedBckg.positionTo (0.3f, new Vector3(levelCompletedBckg.position.x, levelCompletedBckg.position.y + wOffset, levelCompletedBckg.position.z), Easing.Bounce.easeOut);
+			buttons[0] = levelCompletedBckg.positionTo (0.3f, new Vector3(levelCompletedBckg.position.x, levelCompletedBckg.position.y + vOffset, levelCompletedBckg.position.z), Easing.Bounce.easeOut);
 			if(collectedStars < 1) {
 				levelCompletedZeroTxt.hidden = true;
 			}
@@ -3073,7 +3072,7 @@ public class GUIs : MonoBehaviour
 					exitToMainMenu.hidden = true;
 					restartLevel.hidden = true;
 					nextLevel.hidden = true;
-					buttons[0] = levelCompletedBckg.positionTo (0.2f, new Vector3(levelCompletedBckg.position.x, levelCompletedBckg.position.y - wOffset, levelCompletedBckg.position.z), Easing.Bounce.easeOut);
+					buttons[0] = levelCompletedBckg.positionTo (0.2f, new Vector3(levelCompletedBckg.position.x, levelCompletedBckg.position.y - vOffset, levelCompletedBckg.position.z), Easing.Bounce.easeOut);
 					foreach(UIStateSprite star in complettedStars)
 					{
 						star.alphaTo (0.1f, 0f, Easing.Linear.easeIn);
@@ -3108,7 +3107,7 @@ public class GUIs : MonoBehaviour
 					}
 					share = shareTwitter.positionTo(0.2f, new Vector3(shareTwitter.position.x - hOffset, shareTwitter.position.y, shareTwitter.position.z), Easing.Linear.easeInOut);
 					yield return new WaitForSeconds(0.3f);
-					buttons[0] = levelCompletedBckg.positionTo (0.5f, new Vector3(levelCompletedBckg.position.x, levelCompletedBckg.position.y - wOffset, levelCompletedBckg.position.z), Easing.Bounce.easeOut);
+					buttons[0] = levelCompletedBckg.positionTo (0.5f, new Vector3(levelCompletedBckg.position.x, levelCompletedBckg.position.y - vOffset, levelCompletedBckg.position.z), Easing.Bounce.easeOut);
 					buttons[0].onComplete = delegate
 					{
 						shareTwitter.hidden = true;
@@ -3515,23 +3514,23 @@ public class GUIs : MonoBehaviour
 	/// Sets the global scale depending on toolkit capacity and UI script
 	/// </summary>
 	void setGlobalScale() {
-		float minSide;
+		float aspectRatio;
 		if(Screen.width>Screen.height) {
-			minSide = (float)Screen.width/Screen.height;
+			aspectRatio = (float)Screen.width/Screen.height;
 		}else{
-			minSide = (float)Screen.height/Screen.width;
+			aspectRatio = (float)Screen.height/Screen.width;
 		}
 		if(Screen.width > Screen.height) {
 			if(UI.isHD) {
-				gScale = Screen.width/minSide/UI.instance.maxWidthOrHeightForHD;
+				gScale = Screen.width/aspectRatio/UI.instance.maxWidthOrHeightForHD;
 			} else {
-				gScale = Screen.width/minSide/UI.instance.maxWidthOrHeightForSD;
+				gScale = Screen.width/aspectRatio/UI.instance.maxWidthOrHeightForSD;
 			}
 		}else{
 			if(UI.isHD) {
-				gScale = Screen.height/minSide/UI.instance.maxWidthOrHeightForHD;
+				gScale = Screen.height/aspectRatio/UI.instance.maxWidthOrHeightForHD;
 			} else {
-				gScale = Screen.height/minSide/UI.instance.maxWidthOrHeightForSD;
+				gScale = Screen.height/aspectRatio/UI.instance.maxWidthOrHeightForSD;
 			}
 		}
 		float scaleUI = UI.scaleFactor;
