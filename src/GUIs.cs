@@ -341,9 +341,7 @@ public class GUIs : MonoBehaviour
 			PlayerPrefs.SetInt("giveFiveStatus", 0);
 		}
 		PlayerPrefs.Save();
-		int curSession = sessionNumber;
-		int curGiveFive = PlayerPrefs.GetInt("giveFiveStatus");
-		UnityEngine.Debug.Log("session " + curSession + " | giveFive " + curGiveFive);
+		UnityEngine.Debug.Log("session " + sessionNumber + " | giveFive " + PlayerPrefs.GetInt("giveFiveStatus"));
 	}
 
 	private void WarningMessages()
@@ -506,7 +504,7 @@ public class GUIs : MonoBehaviour
 	{
 		//loadingBckg
 		loadingBckg = spritesAtlas.addSprite ("blackDot.png", 0, 0, layers [1]);
-		loadingBckg.setSize(Screen.width + 100, 90*UI.scaleFactor);;
+		loadingBckg.setSize(Screen.width + 100, 90*UI.scaleFactor);
 		loadingBckg.positionCenter();
 		loadingBckg.alphaTo (0.1f, 0.75f, Easing.Linear.easeIn);
 		loadingBckg.localScale = new Vector3 (1f, 1f*gScale, 1f);
@@ -571,8 +569,7 @@ public class GUIs : MonoBehaviour
 		BinaryFormatter bf = new BinaryFormatter();
 		MemoryStream ms = new MemoryStream();
 		bf.Serialize(ms, levelsData);
-		byte[] file = ms.ToArray();
-		return file;
+		return ms.ToArray();
 	}
 	public void LoadWebData()
 	{		
@@ -797,8 +794,7 @@ public class GUIs : MonoBehaviour
 	/// <returns>The filename.</returns>
 	string getFilename()
 	{
-		string filename = "/gameData.omg";
-		return filename;
+		return "/gameData.omg";
 	}
 
 
@@ -1360,7 +1356,7 @@ public class GUIs : MonoBehaviour
 		giveFiveStar = new UIStateSprite[5];
 		float starOffset = 0f;
 		float starRate = 0.2f;
-		for(int i = 0; i < 5; i ++)
+		for(int i = 0; i < giveFiveStar.Length; i ++)
 		{
 			giveFiveStar[i] = UIStateSprite.create(spritesAtlas, "levelCompletteStar1.png", 0, 0, layers[0]);
 			giveFiveStar[i].parentUIObject = giveFiveHolder;
@@ -1461,8 +1457,7 @@ public class GUIs : MonoBehaviour
 			{
 				PlayerPrefs.SetInt("giveFiveStatus", 1);
 				PlayerPrefs.Save();
-				int storeIndex = (int) store;
-				Application.OpenURL( rateMeLink [storeIndex] );
+				Application.OpenURL( rateMeLink [(int) store] );
 			}
 			gui = guiState.mainMenu;
 			escAction = false;
@@ -1932,8 +1927,7 @@ public class GUIs : MonoBehaviour
 		roomProgress.localScale = new Vector3(1f * gScale, 1f * gScale, 1f);
 		roomProgress.hidden = true;
 		roomProgressFont = new UIText(txtAtlases[lang], txtFonts[lang], txtFonts[lang]+".png");
-		Color prograssMsgCol = new Color(0f, 0f, 0f);
-		roomProgressMsg = roomProgressFont.addTextInstance("00", 0, 0, roomProgressFontSize, layers[1],prograssMsgCol, UITextAlignMode.Center, UITextVerticalAlignMode.Middle);
+		roomProgressMsg = roomProgressFont.addTextInstance("00", 0, 0, roomProgressFontSize, layers[1],new Color(0f, 0f, 0f), UITextAlignMode.Center, UITextVerticalAlignMode.Middle);
 		roomProgressMsg.parentUIObject = roomProgress;
 		roomProgressMsg.positionFromCenter(0f, 0f);
 		roomProgressMsg.hidden = true;
@@ -1980,8 +1974,7 @@ public class GUIs : MonoBehaviour
 				levelsRoom[x].isLocked[i] = true;//set default data
 				levelsRoom[x].levelSelectBckg[i].disabled = true;
 				//cyfra na przycisku
-				int t = i+1;
-				levelsRoom[x].levelDigit[i] = spritesAtlas.addSprite("level_select_digits"+t+".png", 0, 0, layers[0]);
+				levelsRoom[x].levelDigit[i] = spritesAtlas.addSprite("level_select_digits"+(i+1)+".png", 0, 0, layers[0]);
 				levelsRoom[x].levelDigit[i].centerize();
 				levelsRoom[x].levelDigit[i].parentUIObject = levelsRoom[x].levelHolder[x];
 				//Rating
@@ -2363,7 +2356,7 @@ public class GUIs : MonoBehaviour
 		roomLevelInfoTxt.hidden = true;
 		
 		complettedStars = new UIStateSprite[3];
-		for(int i = 0; i < 3; i ++)
+		for(int i = 0; i < complettedStars.Length; i ++)
 		{
 			complettedStars[i] = UIStateSprite.create(spritesAtlas, complettedStarsImages, 0, 0, layers[2]);
 			complettedStars[i].parentUIObject = levelCompletedBckg;
@@ -3142,7 +3135,7 @@ public class GUIs : MonoBehaviour
 				exitToMainMenu.hidden = true;
 				restartLevel.hidden = true;
 				nextLevel.hidden = true;
-				for(int i = 0; i < 3; i++){
+				for(int i = 0; i < complettedStars.Length; i++){
 					complettedStars[i].hidden = true;
 					complettedStars[i].state = 0;
 				}
@@ -3533,9 +3526,8 @@ public class GUIs : MonoBehaviour
 				gScale = Screen.height/aspectRatio/UI.instance.maxWidthOrHeightForSD;
 			}
 		}
-		float scaleUI = UI.scaleFactor;
 		gScale = Mathf.Round(gScale*10)/10;
-		UnityEngine.Debug.Log("GlobalScale "+gScale+ " scaleUI "+scaleUI);
+		UnityEngine.Debug.Log("GlobalScale "+gScale+ " scaleUI "+UI.scaleFactor);
 	}
 	#endregion
 }
